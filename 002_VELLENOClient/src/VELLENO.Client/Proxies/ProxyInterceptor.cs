@@ -37,7 +37,7 @@ namespace CastleAbstraction.Proxies
                 object result;
                 using (new OperationContextScope((IContextChannel) channel))
                 {
-                    var method = channel.GetType()
+                    var method = invocation.Method.ReflectedType
                         .GetMethod(invocation.Method.Name,
                             invocation.Method.GetParameters().Select(p => p.ParameterType).ToArray());
                     var ret = method.Invoke(channel, invocation.Arguments);
