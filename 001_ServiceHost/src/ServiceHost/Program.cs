@@ -1,5 +1,4 @@
 using System;
-using System.ServiceModel.Description;
 using System.ServiceModel.Web;
 using CastleAbstraction;
 
@@ -10,9 +9,8 @@ namespace ServiceHost
         static void Main(string[] args)
         {
 
-            Type ServiceType = typeof(TestService);
-            WebServiceHost oWebServiceHost = new WebServiceHost(ServiceType, new Uri("http://localhost:3333/"));
-            ServiceEndpoint ep = oWebServiceHost.AddServiceEndpoint(typeof(ITestService), new System.ServiceModel.WebHttpBinding(), "");
+            WebServiceHost oWebServiceHost = new WebServiceHost(typeof(TestService), new Uri("http://localhost:3333/"));
+            oWebServiceHost.AddServiceEndpoint(typeof(ITestService), new System.ServiceModel.WebHttpBinding(), "");
 
             oWebServiceHost.Open();
 
