@@ -34,7 +34,6 @@ namespace CastleAbstraction.Proxies
             {
                 var channel = factory.GetType().GetMethod("CreateChannel", Type.EmptyTypes).Invoke(factory, new object[] {});
                 Debug.Assert(channel != null, "channel != null");
-                object result;
                 using (new OperationContextScope((IContextChannel) channel))
                 {
                     var method = invocation.Method.ReflectedType
@@ -42,9 +41,8 @@ namespace CastleAbstraction.Proxies
                             invocation.Method.GetParameters().Select(p => p.ParameterType).ToArray());
                     var ret = method.Invoke(channel, invocation.Arguments);
                     factory.Close();
-                    result = ret;
+                    return ret;
                 }
-                return result;
             }
             catch
             {
